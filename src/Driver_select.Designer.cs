@@ -27,7 +27,7 @@ namespace WMAIO_MP3Player
             // 
             this.button1.Location = new System.Drawing.Point(82, 67);
             this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(72, 20);
+            this.button1.Size = new System.Drawing.Size(72, 22);
             this.button1.TabIndex = 0;
             this.button1.Text = "GDI";
             this.button1.Click += new System.EventHandler(this.button1_Click);
@@ -36,7 +36,7 @@ namespace WMAIO_MP3Player
             // 
             this.button2.Location = new System.Drawing.Point(68, 93);
             this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(105, 20);
+            this.button2.Size = new System.Drawing.Size(105, 22);
             this.button2.TabIndex = 1;
             this.button2.Text = "IImagingFactory";
             this.button2.Click += new System.EventHandler(this.button2_Click);
@@ -45,7 +45,7 @@ namespace WMAIO_MP3Player
             // 
             this.button3.Location = new System.Drawing.Point(82, 120);
             this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(72, 20);
+            this.button3.Size = new System.Drawing.Size(72, 22);
             this.button3.TabIndex = 2;
             this.button3.Text = "OpenGL";
             this.button3.Click += new System.EventHandler(this.button3_Click);

@@ -165,7 +165,7 @@ namespace WMAIO_MP3Player
                 // When already paused, the button resumes playback through play().
                 if        (!_mp3.isPaused) {
                     _mp3.pause();
-                    _tc.pauseTimer(false);
+                    _tc.pauseTimer(true);
                     _status = player_state.PAUSED;
                     setButtonStatus(_btPlay, Button_status.NORMAL);
                     setButtonStatus(_btPause, Button_status.PRESSED);
@@ -389,7 +389,7 @@ namespace WMAIO_MP3Player
         private void menuItem7_Click(object sender, EventArgs e)
         {
             // The playlist dialog is modal, and it is disposed as soon as it closes.
-            pl ppl = new pl(this._playList, this);
+            PlaylistForm ppl = new PlaylistForm(this._playList, this);
             ppl.ShowDialog();
             ppl.Dispose();
         }
