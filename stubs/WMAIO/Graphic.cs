@@ -177,7 +177,8 @@ namespace WMAIO.Graphic
                 try
                 {
                     if (!_run) break;
-                    _form.Invoke((MethodInvoker)delegate { _form.Invalidate(); _form.Update(); });
+                    // The form is shown after the core starts: frames before that stay in the buffer.
+                    if (_form.IsHandleCreated) _form.Invoke((MethodInvoker)delegate { _form.Invalidate(); _form.Update(); });
                 }
                 catch (ObjectDisposedException) { break; }
                 catch (InvalidOperationException) { break; }
