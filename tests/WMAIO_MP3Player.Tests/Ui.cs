@@ -74,7 +74,80 @@ static class Ui
     public static void Down(Form f, int x, int y) { mouse(f, "OnMouseDown", x, y); }
     public static void MoveTo(Form f, int x, int y) { mouse(f, "OnMouseMove", x, y); }
     public static void Up(Form f, int x, int y) { mouse(f, "OnMouseUp", x, y); }
-    public static void Touch(Form f, int x, int y) { Down(f, x, y); Up(f, x, y); Thread.Sleep(150); }
+    public static void Touch(Form f, int x, int y) { Down(f, x, y); Up(f, x, y); }
+
+    public static void Until(Func<bool> done, int ms = 5000)
+    {
+        for (int i = 0; i < ms / 50 && !Get(done); i++) Thread.Sleep(50);
+        Assert.True(Get(done));
+    }
+
+    static Control[] all(Control c)
+    {
+        return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x))).ToArray();
+    }
+
+    static void press(Form f, string text)
+    {
+        all(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+    }
+
+    /// <summary>Menu > Add file, then types the path into the file dialog and opens it, or cancels
+    /// it when path is null.</summary>
+    public static void AddFile(Player p, string path)
+    {
+        Later(() => Menu(p, "Add file").PerformClick());
+        Form d = WaitForm(f => f.Text == "Open");
+        Do(() =>
+        {
+            if (path == null) { press(d, "Cancel"); return; }
+            all(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            press(d, "Open");
+        });
+        Until(() => !d.Visible);
+        Thread.Sleep(200);
+    }
+
+    /// <summary>Menu > Add dir, then walks the folder tree down to the folder and confirms it.</summary>
+    public static void AddDir(Player p, string dir)
+    {
+        Later(() => Menu(p, "Add dir").PerformClick());
+        Form d = WaitForm(f => all(f).OfType<TreeView>().Any());
+        Do(() =>
+        {
+            TreeView t = all(d).OfType<TreeView>().First();
+            TreeNode n = child(child(t.Nodes[0], s => s == "My Computer"), s => s.StartsWith("HDD"));
+            foreach (string part in dir.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)) n = child(n, s => s == part);
+            t.SelectedNode = n;
+            press(d, "OK");
+        });
+        Until(() => !d.Visible);
+        Thread.Sleep(200);
+    }
+
+    static TreeNode child(TreeNode n, Func<string, bool> text)
+    {
+        n.Expand();
+        return n.Nodes.Cast<TreeNode>().First(c => text(c.Text));
+    }
+
+    /// <summary>The left edge of the seek bar's knob on the screen.</summary>
+    public static int Knob(Form f)
+    {
+        Bitmap b = Shot(f);
+        return Enumerable.Range(0, 240).First(x => b.GetPixel(x, 100).ToArgb() == Color.FromArgb(0xe0, 0xe0, 0xe0).ToArgb());
+    }
+
+    /// <summary>Drags the knob from its place by dx in steps of 14 px.</summary>
+    public static void Drag(Form f, int dx)
+    {
+        int x = Knob(f) + 5;
+        Down(f, x, 112);
+        for (int i = 14; i <= dx; i += 14) MoveTo(f, x + i, 112);
+        Thread.Sleep(100);
+        Up(f, x + dx, 112);
+        Thread.Sleep(200);
+    }
 
     // Centres of the drawn buttons on the 240x320 screen, as Player lays them out.
     public const int Row = 279;
