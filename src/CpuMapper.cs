@@ -51,9 +51,6 @@ namespace WMAIO_MP3Player
             this.precalculateList();
             WMAIOSystem.cpuUsageStartMonitor();
 
-            _thread = new Thread(tGetNewValue);
-            _thread.Start();
-
             this.Visible = true;
 
             // Pre-filled with 100 baseline points, so RemoveFirst in addToList never meets an
@@ -89,6 +86,9 @@ namespace WMAIO_MP3Player
 
             _start = new WMAIOPoint(_box[3].x, _box[3].y, Color.Green);
             _end = new WMAIOPoint(_box[2].x, _box[2].y, Color.Green);
+
+            _thread = new Thread(tGetNewValue);
+            _thread.Start();
             
             
 
@@ -99,8 +99,12 @@ namespace WMAIO_MP3Player
             while (_run)
             {
                 Thread.Sleep(_sleepInterval);
-                this.addToList( WMAIOSystem.cpuUssage );
-                this.precalculateList();
+                // The list is locked against draw(), which reads it on the render thread.
+                lock (_list)
+                {
+                    this.addToList( WMAIOSystem.cpuUssage );
+                    this.precalculateList();
+                }
 
                 // While hidden, the thread polls every 100 ms and takes no samples, so the graph
                 // freezes.
@@ -181,7 +185,8 @@ namespace WMAIO_MP3Player
 
         public override void draw()
         {
-            WMAIOBridge.core.Driver.DrawLine(_list.ToArray(), WMAIOPrimitives.LineB);         
+            lock (_list)
+                WMAIOBridge.core.Driver.DrawLine(_list.ToArray(), WMAIOPrimitives.LineB);         
             WMAIOBridge.core.Driver.DrawText("cpuUsage", "CPU usage: " + ((int)WMAIOSystem.cpuUssage).ToString() + "%", _pos.x, _pos.y);
         }        
 

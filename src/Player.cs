@@ -160,7 +160,7 @@ namespace WMAIO_MP3Player
         }
 
         public void pause() {             
-            if (_mp3 != null)
+            if (_mp3 != null && _status != player_state.STOPED)
             {
                 // When already paused, the button resumes playback through play().
                 if        (!_mp3.isPaused) {

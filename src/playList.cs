@@ -100,15 +100,15 @@ namespace WMAIO_MP3Player
             
         }
         /// <summary>
-        /// Matches tracks by path, so duplicate paths resolve to the first one; a missing track
-        /// returns Count.
+        /// Matches the track itself, so each copy of a duplicate path has its own index; a missing
+        /// track returns Count.
         /// </summary>
         private int getTrackIndex(track name)
         {
             int c = 0;
             foreach (track s in _tracks)
             {
-                if (name.path == s.path) return c;
+                if (name == s) return c;
                 c++;
             }
             return c;
@@ -121,9 +121,9 @@ namespace WMAIO_MP3Player
         {
             int t = this.getTrackIndex(this._selected);
             int c = t;
-            // With one track the loop is skipped, so the same track stays selected; otherwise it
-            // never repeats the current one.
-            if(_tracks.Count>1)
+            // With one track the loop is skipped, so the same track stays selected, unless the
+            // current one was deleted; otherwise it never repeats the current one.
+            if(_tracks.Count>1 || t == _tracks.Count)
             while (t == c)
             {
                 c = this._rn.Next(0, _tracks.Count);

@@ -106,7 +106,7 @@ namespace WMAIO_MP3Player
                         // Maps the button offset back to seconds. An offset of 49 px out of 196 px
                         // on a 240 s song gives 60 s.
                         newSongPos = (int)(((double)(_objButt.X - base.X) / (_objLine.Width - _objButt.Width)) * _fullTime);
-                        _timeLinePossition = newSongPos;
+                        _timePossition = newSongPos;
                         _form.setPossitionInTime(newSongPos, _fullTime);
                     }
 

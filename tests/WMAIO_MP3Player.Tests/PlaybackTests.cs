@@ -72,6 +72,9 @@ public class PlaybackTests : IDisposable
     public void Pause_holds_the_counter_and_the_knob_and_pause_or_play_resumes()
     {
         Ui.AddFile(p, Path.Combine(Ui.Data, "one.mp3"));
+        Ui.Touch(p, Ui.NextX, Ui.Row);
+        Ui.Touch(p, Ui.PauseX, Ui.Row);
+        Assert.Equal(PauseLook, Look(Ui.PauseX, Ui.Row));
         Ui.Touch(p, Ui.PlayX, Ui.Row);
         Ui.Until(() => Time() == "00:02", 3000);
         Ui.Touch(p, Ui.PauseX, Ui.Row);

@@ -138,5 +138,11 @@ public class PlayListRuleTests
         l.delete(l.Tracks.First());
         l.delete(l.Tracks.First());
         Assert.Null(l.currect);
+
+        playList two = Three();
+        two.setRandom(true);
+        two.delete(two.Tracks.Last());
+        two.delete(two.currect);
+        Assert.Equal("Second", two.currect.tag.Title);
     }
 }
