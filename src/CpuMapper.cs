@@ -45,7 +45,7 @@ namespace WMAIO_MP3Player
             _list = new LinkedList<WMAIOPoint>();
 
             // Spacing between columns. On a 240 px screen: (240 - 6) / 100 = 2.34 px.
-            _dotInterval = ((float)WMAIOBridge.Screen.width - (float)2 * (float)_margin )/ (float)_maxPoints;
+            _dotInterval = ((float)WMAIOBridge.Screen.width - 2 * _margin )/ _maxPoints;
             // Baseline y, which is the bottom of the graph area below the text line.
             _pointMin = _boxHeight + _pos.y + _fontHeight + _fontMarign;
             this.precalculateList();
@@ -60,7 +60,7 @@ namespace WMAIO_MP3Player
                 _list.AddLast(new WMAIOPoint(0, _pointMin, Color.Green));
             }
             _box = new WMAIOPoint[4];
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < _box.Length; i++)
             {
                 _box[i] = new WMAIOPoint(0,_pointMin ,Color.Transparent);
             }
@@ -127,19 +127,15 @@ namespace WMAIO_MP3Player
                 float valF = value / 100.0f;
                 Color col = Color.FromArgb((int)(255 * valF), (int)(255 * (1.0f - valF)), 0);
                 // 100 % reaches _boxHeight above the baseline.
-                WMAIOPoint p = new WMAIOPoint(0, (int)((float)this._pointMin - this._boxHeight * valF), col);
-
-                _list.AddLast(p);
-                p = new WMAIOPoint(0, _pointMin, Color.Green);
-                _list.AddLast(p);
+                _list.AddLast(new WMAIOPoint(0, (int)(this._pointMin - this._boxHeight * valF), col));
+                _list.AddLast(new WMAIOPoint(0, _pointMin, Color.Green));
             }
             else
             {
                 _list.RemoveFirst();
                 float valF = value / 100.0f;
                 Color col = Color.FromArgb((int)(255 * valF), (int)(255 * (1.0f - valF)), 0);
-                WMAIOPoint p = new WMAIOPoint(0, (int)((float)this._pointMin - this._boxHeight * valF), col);
-                _list.AddLast(p);
+                _list.AddLast(new WMAIOPoint(0, (int)(this._pointMin - this._boxHeight * valF), col));
             }
             this.precalculateList();
         }
@@ -158,7 +154,7 @@ namespace WMAIO_MP3Player
                 // is lef plus 2k intervals, giving 50 columns.
                 if (draw)
                 {
-                    nX = (int)(lef + ((float)indx * _dotInterval)) + _pos.x;
+                    nX = (int)(lef + indx * _dotInterval) + _pos.x;
                     draw = false;
                 }
                 else

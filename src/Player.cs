@@ -112,12 +112,9 @@ namespace WMAIO_MP3Player
         {            
             if (_mp3 != null)
             {
-                int seconds=_mp3.getLength();
-
-                // seconds/1000 is integer division, so the value is already truncated before
-                // Ceiling, e.g. 3500 ms gives 3.
-                int secs = (int)Math.Ceiling(((double)(seconds / 1000)));
-                return secs;
+                // The length is in milliseconds, and /1000 is integer division, so the value is
+                // already truncated before Ceiling, e.g. 3500 ms gives 3.
+                return (int)Math.Ceiling((double)(_mp3.getLength() / 1000));
             }
             else return 0;
         }
@@ -191,7 +188,6 @@ namespace WMAIO_MP3Player
             _mp3 = new WMAIOAudioStream(t.path);
         }
         public void play() {
-            track name;
             int seconds;
             switch (_status)
             {
@@ -203,10 +199,9 @@ namespace WMAIO_MP3Player
                     // stopped.
                     if (_playList.Tracks.Count > 0)
                     {
-                        name = _playList.currect;
                         // Tag info is set before loading, so it reads the current track's tag.
                         setMp3Info();
-                        loadTrack(name);
+                        loadTrack(_playList.currect);
                         _mp3.play();
 
                         

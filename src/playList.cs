@@ -29,19 +29,16 @@ namespace WMAIO_MP3Player
             _selected = _tracks.ElementAt<track>(index);
         }
         public void addFile(string fileName) {
-            track t= new track(fileName);
-            _tracks.AddLast(t);
+            _tracks.AddLast(new track(fileName));
             // The first added file becomes current only if nothing was selected yet.
             if (this._selected == null) _selected = _tracks.ElementAt<track>(0);
         }
         public void addFile(string[] fileName)
         {
-            track t=null;
             // An empty array leaves both the list and the selection unchanged.
             if (fileName.Length > 0) {
                 foreach (string s in fileName) {
-                    t = new track(s);
-                    _tracks.AddLast(t);
+                    _tracks.AddLast(new track(s));
                 }
                 if (this._selected == null) _selected = _tracks.ElementAt<track>(0);
             }

@@ -244,9 +244,7 @@ namespace WMAIO_MP3Player
             string barr = "";
 
             // The position comes from the player in milliseconds. 125000 ms gives "02:05".
-            int captureMs = _form.getControlPossition();
-
-            int secPlayed = captureMs / 1000;
+            int secPlayed = _form.getControlPossition() / 1000;
             
             int minPlayed = secPlayed / 60;
 

@@ -130,7 +130,7 @@ namespace WMAIO_MP3Player
         {
             // With no known length the button rests at the start of the line.
             if (_fullTime != 0)
-                _timeLinePossition =(int) (((float)_timePossition / (float)_fullTime)  * (_objLine.Width - _objButt.Width) );
+                _timeLinePossition =(int) (((float)_timePossition / _fullTime)  * (_objLine.Width - _objButt.Width) );
             else
                 _timeLinePossition = 0;          
         }
