@@ -146,20 +146,20 @@ namespace WMAIO_MP3Player
 
             byte alpha = 0;
             byte addAlpha = 10;
-            bool draw = true;
+            bool newColumn = true;
             int nX=0;
             foreach (WMAIOPoint op in _list)
             {
                 // x advances only on every second point, so points 2k and 2k+1 share one x. That x
                 // is lef plus 2k intervals, giving 50 columns.
-                if (draw)
+                if (newColumn)
                 {
                     nX = (int)(lef + indx * _dotInterval) + _pos.x;
-                    draw = false;
+                    newColumn = false;
                 }
                 else
                 {
-                    draw = true;
+                    newColumn = true;
                 }
 
                 op.x = nX;

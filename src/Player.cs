@@ -145,7 +145,7 @@ namespace WMAIO_MP3Player
             // nie rys
         }
         #endregion
-        private void Form1_Closing(object sender, CancelEventArgs e)
+        private void Player_Closing(object sender, CancelEventArgs e)
         {
             if (_mp3 != null)
             {
@@ -485,7 +485,7 @@ namespace WMAIO_MP3Player
             this.Menu = this.mainMenu1;
             this.Name = "Player";
             this.Text = "WMAIO MP3 Player";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.Player_Closing);
             this.ResumeLayout(false);
 
         }

@@ -33,13 +33,13 @@ namespace WMAIO_MP3Player
             int index = 1;
             foreach (track item in _list.Tracks)
             {
-                string osS;
+                string mark;
                 if (item.path == _list.currect.path)
-                    osS = "*";
+                    mark = "*";
                 else
-                    osS = "";
+                    mark = "";
 
-                listBox1.Items.Add(osS + index.ToString() + ". " + item.tag.Artist + " " + item.tag.Title);
+                listBox1.Items.Add(mark + index.ToString() + ". " + item.tag.Artist + " " + item.tag.Title);
                 index++;
             }
         }
@@ -79,16 +79,16 @@ namespace WMAIO_MP3Player
             if (listBox1.SelectedIndex < 0)
                 return;
 
-            track osObj = _list.Tracks.ElementAt(listBox1.SelectedIndex);
+            track selectedTrack = _list.Tracks.ElementAt(listBox1.SelectedIndex);
 
             // Compared by path, so any entry sharing the playing track's path is refused too.
-            if (_list.currect.path == osObj.path)
+            if (_list.currect.path == selectedTrack.path)
             {
                 MessageBox.Show("Cannot delete currect song.");
                 return;
             }
 
-            _list.delete(osObj);
+            _list.delete(selectedTrack);
             reloadList();
         }
     }

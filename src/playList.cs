@@ -33,11 +33,11 @@ namespace WMAIO_MP3Player
             // The first added file becomes current only if nothing was selected yet.
             if (this._selected == null) _selected = _tracks.ElementAt<track>(0);
         }
-        public void addFile(string[] fileName)
+        public void addFile(string[] fileNames)
         {
             // An empty array leaves both the list and the selection unchanged.
-            if (fileName.Length > 0) {
-                foreach (string s in fileName) {
+            if (fileNames.Length > 0) {
+                foreach (string s in fileNames) {
                     _tracks.AddLast(new track(s));
                 }
                 if (this._selected == null) _selected = _tracks.ElementAt<track>(0);
@@ -100,12 +100,12 @@ namespace WMAIO_MP3Player
         /// Matches the track itself, so each copy of a duplicate path has its own index; a missing
         /// track returns Count.
         /// </summary>
-        private int getTrackIndex(track name)
+        private int getTrackIndex(track trackToFind)
         {
             int c = 0;
-            foreach (track s in _tracks)
+            foreach (track t in _tracks)
             {
-                if (name == s) return c;
+                if (trackToFind == t) return c;
                 c++;
             }
             return c;
@@ -127,14 +127,14 @@ namespace WMAIO_MP3Player
             }
             _selected = _tracks.ElementAt<track>(c);
         }
-        public void delete(track fileName) {
+        public void delete(track trackToDelete) {
             if (_tracks.Count > 0) {
                 
-                _tracks.Remove(fileName);
+                _tracks.Remove(trackToDelete);
 
                 // Removing the current track moves the selection on, or clears it when the list
                 // becomes empty.
-                if (fileName == _selected)
+                if (trackToDelete == _selected)
                 {
                     if (_tracks.Count > 0)
                     {

@@ -51,7 +51,7 @@ namespace WMAIO_MP3Player
         Player _form;
 
         
-        int _secos = 0;
+        int _secondsOfSong = 0;
         string _totalTime = "00:00";
 
         int _secPos = 0;
@@ -61,7 +61,7 @@ namespace WMAIO_MP3Player
         /// </summary>
         public int SecTotal
         {
-            get { return _secos; }
+            get { return _secondsOfSong; }
         }
         
 
@@ -136,7 +136,7 @@ namespace WMAIO_MP3Player
         public void startTimer(int secondsOfSong) 
         {
             resetTimer();
-            _secos = secondsOfSong;
+            _secondsOfSong = secondsOfSong;
                         
             double minute = System.Math.Floor((double)(secondsOfSong / 60));
             secondsOfSong -= (int)(minute * 60);
@@ -241,7 +241,7 @@ namespace WMAIO_MP3Player
 
         private void makeString(int threadIndex)
         {
-            string barr = "";
+            string timeText = "";
 
             // The position comes from the player in milliseconds. 125000 ms gives "02:05".
             int secPlayed = _form.getControlPossition() / 1000;
@@ -252,28 +252,28 @@ namespace WMAIO_MP3Player
             
             if (minPlayed < 10)
             {
-                barr += "0" + minPlayed.ToString() + ":";
+                timeText += "0" + minPlayed.ToString() + ":";
             }
             else
-                barr += minPlayed.ToString() + ":";
+                timeText += minPlayed.ToString() + ":";
 
             if (secPlayedOnly < 10)
             {
-                barr += "0" + secPlayedOnly.ToString();
+                timeText += "0" + secPlayedOnly.ToString();
             }
             else
-                barr += secPlayedOnly.ToString();
+                timeText += secPlayedOnly.ToString();
 
             // A thread from an older generation discards its result.
             if (threadIndex != this._timerIndex && threadIndex != -1)
                 return ;
 
-            _time = barr;
+            _time = timeText;
             this._secPos = secPlayedOnly + minPlayed * 60;
 
             // At or past the song length it moves on to the next track, in the order stop, next,
             // play.
-            if (secPlayed >= this._secos)
+            if (secPlayed >= this._secondsOfSong)
             {
                 _form.stop();
                 _form.next();

@@ -22,7 +22,7 @@ namespace WMAIO_MP3Player
 
         private dummyObj _objLine = null;
         private dummyObj _objButt = null;
-        private bool _cont = false;
+        private bool _dragged = false;
         
         private string _texL = "timeline";
         private string _texB = "buttonimage";
@@ -98,8 +98,8 @@ namespace WMAIO_MP3Player
                 // move().
                 _fullTime = _tc.SecTotal;
 
-                // _cont marks a drag that has just been released.
-                if (_cont == true)
+                // _dragged marks a drag that has just been released.
+                if (_dragged == true)
                 {
                     if (_form.Status == WMAIO_MP3Player.player_state.PLAYNG)
                     {
@@ -112,7 +112,7 @@ namespace WMAIO_MP3Player
 
                     // Cleared even when not playing, so a release while stopped or paused seeks
                     // nothing and the button returns to the counter position.
-                    _cont = false;
+                    _dragged = false;
                 }
                 else
                 {
@@ -137,7 +137,7 @@ namespace WMAIO_MP3Player
         public override void moveDrag()
         {
             _buttonAdd.x = WMAIOMouse.MoveDifference.x;
-            _cont = true;
+            _dragged = true;
             addPos();
         }
         /// <summary>
